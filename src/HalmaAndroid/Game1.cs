@@ -1,7 +1,6 @@
 using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Audio;
 using Microsoft.Xna.Framework.Content;
-using Microsoft.Xna.Framework.GamerServices;
 using Microsoft.Xna.Framework.Graphics;
 using Microsoft.Xna.Framework.Input;
 using Microsoft.Xna.Framework.Media;
@@ -14,8 +13,8 @@ using halmavs2015.screens.FormDifficultyPvP;
 using halmavs2015.screens.FormDifficultyPvE;
 using halmavs2015.screens.FormGame;
 using System.IO;
-using halmavs2015.screens.Windows;
 using PhantomEngine2D.InputManagers;
+using PhantomEngine2D.Utils;
 using halmavs2015.screens.FormSettings;
 using halmavs2015.screens.FormAbout;
 using halmavs2015.screens.FormWin;

@@ -6,7 +6,7 @@ using PhantomEngine2D.GUI;
 using PhantomEngine2D.ScreenManager;
 using PhantomEngine2D.Utils;
 using System.IO;
-using LANROTO_win_4test.GameLogic;
+using CLF_win_4test.GameLogic;
 
 namespace halmavs2015.screens.FormDifficultyPvP
 {
@@ -99,15 +99,15 @@ namespace halmavs2015.screens.FormDifficultyPvP
 			// before.
 			if (sl.Load(ms, out white, out black, out gm, out whoMove))
 			{
-				// Going through the brd setter resets the undo history before the saved pieces are
-				// loaded. The snapshot stored as the first undo entry is therefore the empty new
-				// board, not the loaded position.
-				screens.FormGame.FormGame.brd = new UIControls.Board(new Rectangle(
+				// The saved pieces are loaded before the board goes through the brd setter, so the
+				// first undo entry is the resumed position.
+				UIControls.Board board = new UIControls.Board(new Rectangle(
 					(width - 480) / 2,
 					(height - 480) / 2,
 					480, 480), gm);
 
-				screens.FormGame.FormGame._brd.load(white, black, whoMove);
+				board.load(white, black, whoMove);
+				screens.FormGame.FormGame.brd = board;
 			}
 			
 			ScreenManager.ActivateScreenByName("FormGame");

@@ -3,10 +3,11 @@ using System.Collections.Generic;
 using Microsoft.Xna.Framework.Graphics;
 using PhantomEngine2D.ScreenManager;
 using PhantomEngine2D.GUI;
+using PhantomEngine2D.Utils;
 using Microsoft.Xna.Framework;
 using System.IO;
-using LANROTO_win_4test.GameLogic;
-using LANROTO_win_4test.UIControls;
+using CLF_win_4test.GameLogic;
+using CLF_win_4test.UIControls;
 
 namespace halmavs2015.screens.FormGame
 {

@@ -5,7 +5,7 @@ using Microsoft.Xna.Framework.Graphics;
 using PhantomEngine2D.GUI;
 using PhantomEngine2D.ScreenManager;
 using PhantomEngine2D.Utils;
-using LANROTO_win_4test.GameLogic;
+using CLF_win_4test.GameLogic;
 
 namespace halmavs2015.screens.FormSettings
 {

@@ -41,9 +41,9 @@ namespace halmavs2015.screens.FormWin
 			// The result is read again on every activation because this screen object is reused
 			// for every game.
 			UIControls.GameMode gm_gamemode = screens.FormGame.FormGame.brd.CurrentGameMode;
-			LANROTO_win_4test.GameLogic.WhoWin ww = screens.FormGame.FormGame.brd.whowin;
-			if (ww == LANROTO_win_4test.GameLogic.WhoWin.white) wintext = ContentData.whitewon;
-			if (ww == LANROTO_win_4test.GameLogic.WhoWin.black)
+			CLF_win_4test.GameLogic.WhoWin ww = screens.FormGame.FormGame.brd.whowin;
+			if (ww == CLF_win_4test.GameLogic.WhoWin.white) wintext = ContentData.whitewon;
+			if (ww == CLF_win_4test.GameLogic.WhoWin.black)
 			{
 				// A black win uses the two-player picture only in PvP modes; against the computer
 				// it uses the other black picture.
