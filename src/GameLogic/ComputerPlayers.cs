@@ -124,25 +124,27 @@ namespace CLF_win_4test.GameLogic
 
 	/// <summary>
 	/// The hard computer player: looks one more black move ahead and plays the first move of the
-	/// best pair.
+	/// best pair; of pairs that end equally well, the one whose first move gets furthest, so that
+	/// it does not put off a move that it can make now.
 	/// </summary>
 	public class PlayVSaiHard : PlayVSai
 	{
 		protected override Vector2[] Choose(List<Vector2[]> moves)
 		{
 			Vector2[] best = moves[0];
-			int bestDistance = int.MaxValue;
+			int bestDistance = int.MaxValue, bestFirst = int.MaxValue;
 			foreach (Vector2[] move in moves)
 			{
 				Move(DarkCounters, move[0], move[1]);
-				int distance = Distance();
+				int first = Distance(), distance = first;
 				foreach (Vector2[] next in BlackMoves())
 					distance = Math.Min(distance, DistanceAfter(next));
 				Move(DarkCounters, move[1], move[0]);
-				if (distance < bestDistance)
+				if (distance < bestDistance || distance == bestDistance && first < bestFirst)
 				{
 					best = move;
 					bestDistance = distance;
+					bestFirst = first;
 				}
 			}
 			return best;

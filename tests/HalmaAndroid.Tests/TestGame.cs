@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Linq;
 using System.Reflection;
 using HalmaAndroid;
 using Microsoft.Xna.Framework;
@@ -17,7 +18,7 @@ namespace HalmaAndroid.Tests
 	/// </summary>
 	static class TestGame
 	{
-		public static readonly Game1 Game;
+		public static readonly Game1 Running;
 		public static readonly string FirstScreen;
 		public static readonly int LoadingFrames;
 		static readonly GameTime Frame = new GameTime(TimeSpan.Zero, TimeSpan.FromMilliseconds(16));
@@ -27,25 +28,52 @@ namespace HalmaAndroid.Tests
 			string dir = Path.Combine(Path.GetTempPath(), "halma-tests-" + Guid.NewGuid());
 			Directory.CreateDirectory(dir);
 			Directory.SetCurrentDirectory(dir);
-			Game = new Game1();
+			Running = new Game1();
 			// The platform's run loop runs the work that the loader thread hands the UI thread;
 			// RunOneFrame alone does not.
 			MethodInfo runQueued = typeof(Game).Assembly.GetType("Microsoft.Xna.Framework.Threading")
 				.GetMethod("Run", BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic);
 			for (int i = 0; i < 2000 && ScreenManager.ActiveScreen == null; i++)
 			{
-				Game.RunOneFrame();
+				Running.RunOneFrame();
 				runQueued.Invoke(null, null);
 				LoadingFrames = i;
 			}
 			// The loader thread activates the main screen just before it raises its flag.
-			Game.RunOneFrame();
+			Running.RunOneFrame();
 			FirstScreen = ScreenManager.ActiveScreen.Name;
 		}
 
-		public static string Screen
+		public static string ActiveName
 		{
 			get { return ScreenManager.ActiveScreen.Name; }
+		}
+
+		/// <summary>
+		/// Back on the main menu with no saves: Continue is hidden and the stone skin is on.
+		/// </summary>
+		public static void Reset()
+		{
+			ScreenManager.ActivateScreenByName("MainScreen");
+			foreach (string file in new[] { "pvp.sav", "pve.sav", "pve.hl", "skin.sav" })
+				File.Delete(file);
+			halmavs2015.StoneSkinData.SetSkin();
+		}
+
+		/// <summary>
+		/// The game screen's board as its save holds it: the white and black cells and the side to
+		/// move, "W" or "B", as one string such as "W 1,6 1,7 | 6,1 B".
+		/// </summary>
+		public static string Position()
+		{
+			return Position(halmavs2015.screens.FormGame.FormGame.brd.Save());
+		}
+
+		public static string Position(MemoryStream saved)
+		{
+			new CLF_win_4test.GameLogic.SaverLoader().Load(saved, out var white, out var black, out var mode, out var whoMove);
+			return string.Join(" ", white.Select(c => c.PositionOnBoard.X + "," + c.PositionOnBoard.Y).Order()) + " | "
+				+ string.Join(" ", black.Select(c => c.PositionOnBoard.X + "," + c.PositionOnBoard.Y).Order()) + " " + whoMove.ToString()[0];
 		}
 
 		public static void Update(int frames = 1)
