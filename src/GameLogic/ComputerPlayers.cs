@@ -66,7 +66,8 @@ namespace CLF_win_4test.GameLogic
 		/// How far black is from home: for each counter outside white's camp, a hundred times the
 		/// number of king's steps to the nearest camp cell that no black counter holds, plus for
 		/// every counter its king's steps to the far corner, so that the counters at home move
-		/// deeper and leave the camp's edge free.
+		/// deeper and leave the camp's edge free; and a thousand for each white counter left in
+		/// that camp with no move, which would keep the game from ending.
 		/// </summary>
 		protected int Distance()
 		{
@@ -91,6 +92,9 @@ namespace CLF_win_4test.GameLogic
 				}
 				distance += Steps(p, new Vector2(1, 8));
 			}
+			foreach (Counter c in LightCounters)
+				if (IsInLightCamp(c.PositionOnBoard) && Reachable(c.PositionOnBoard).Count == 0)
+					distance += 1000;
 			return distance;
 		}
 

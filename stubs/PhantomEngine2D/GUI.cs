@@ -192,14 +192,15 @@ namespace PhantomEngine2D.GUI
 	}
 
 	/// <summary>
-	/// Lays the root element out in the screen area and updates and draws it with its own
+	/// Lays the root element out in the screen area and updates and draws it with the GUI's own
 	/// sprite batch.
 	/// </summary>
 	public class GuiManager
 	{
+		// One batch for every GUI, made on the drawing thread at the first draw.
+		static SpriteBatch spriteBatch;
 		readonly GraphicsDevice graphicsDevice;
 		readonly Rectangle area;
-		SpriteBatch spriteBatch;
 
 		public GuiElement RootElement { get; set; }
 
