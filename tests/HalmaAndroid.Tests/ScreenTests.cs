@@ -139,7 +139,7 @@ namespace HalmaAndroid.Tests
 
 			Click(70, 70);
 			Assert.Equal("MainScreen", ActiveName);
-			Assert.Equal(second, Position(File.ReadAllBytes("pvp.sav") is var b ? new MemoryStream(b) : null));
+			Assert.Equal(second, Position(new MemoryStream(File.ReadAllBytes("pvp.sav"))));
 		}
 
 		[Fact]
