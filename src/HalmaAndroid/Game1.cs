@@ -31,9 +31,10 @@ namespace HalmaAndroid
         SpriteBatch spriteBatch;
         /// <summary>
         /// Written once by the loader thread when loading is finished. Update and Draw read it to
-        /// choose between the loading animation and the screens.
+        /// choose between the loading animation and the screens. It is volatile, so a game loop
+        /// that sees it true also sees the screens and skin written before it.
         /// </summary>
-        bool _isDataLoaded;
+        volatile bool _isDataLoaded;
         Thread LoadDataThread;
         halmavs2015.LoadObject loadAnimation;
 

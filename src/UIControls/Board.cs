@@ -51,9 +51,9 @@ namespace halmavs2015.UIControls
 		public GameMode CurrentGameMode;
 
 		/// <summary>
-		/// Does nothing until the constructor has created the core. Clears the pending highlights
-		/// and the selection so that no state from the previous position carries over into the
-		/// loaded one.
+		/// Does nothing until the constructor has created the core. Clears the pending highlights,
+		/// the selection, a running hop and the win state, so that no state from the previous
+		/// position carries over into the loaded one.
 		/// </summary>
 		public void load(List<Counter> lightCounters, List<Counter> darkCounters, WhoMove wm)
 		{
@@ -61,6 +61,9 @@ namespace halmavs2015.UIControls
 				ai.load (lightCounters,darkCounters);
 				ai.possibleCourses.Clear ();
 				whomove = wm;
+				whowin = ai.whowin;
+				IsAnimating = false;
+				IsCounterSelected = false;
 				HighlightNext = false;
 				SelectedCounter = Vector2.Zero;
 				generate_dcl ();

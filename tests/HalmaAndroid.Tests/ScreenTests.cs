@@ -140,6 +140,23 @@ namespace HalmaAndroid.Tests
 			Click(70, 70);
 			Assert.Equal("MainScreen", ActiveName);
 			Assert.Equal(second, Position(new MemoryStream(File.ReadAllBytes("pvp.sav"))));
+
+			// Undo while black's winning hop still runs: the game is no longer won, and the undone
+			// position can be played at once.
+			Board board = new Board(new Rectangle(0, 160, 480, 480), GameMode.PvP9);
+			board.load(GameLogicTests.At(6, 1, 7, 1, 8, 1, 6, 2, 7, 2, 8, 2, 6, 3, 7, 3, 7, 4),
+				GameLogicTests.At(1, 6, 2, 6, 1, 7, 2, 7, 3, 7, 1, 8, 2, 8, 3, 8, 4, 5), WhoMove.Black);
+			FormGame.brd = board;
+			ScreenManager.ActivateScreenByName("FormGame");
+			string nearWin = Position();
+			ClickCell(4, 5);
+			Click(150, 490);
+			Click(70, 730);
+			Assert.Equal(nearWin, Position());
+			Assert.Equal(CLF_win_4test.GameLogic.WhoWin.none, FormGame.brd.whowin);
+			ClickCell(4, 5);
+			ClickCell(4, 4);
+			Assert.Equal(nearWin.Replace("4,5 B", "4,4 W"), Position());
 		}
 
 		[Fact]
