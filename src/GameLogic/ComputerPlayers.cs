@@ -107,7 +107,7 @@ namespace CLF_win_4test.GameLogic
 	/// <summary>
 	/// The normal computer player: the move that brings black nearest its goal.
 	/// </summary>
-	public class PlayVSaiNprmal : PlayVSai
+	public class PlayVSaiNormal : PlayVSai
 	{
 		protected override Vector2[] Choose(List<Vector2[]> moves)
 		{

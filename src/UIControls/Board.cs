@@ -97,7 +97,7 @@ namespace halmavs2015.UIControls
 			// Any GameMode not listed here leaves ai null, and the call to reset below then
 			// throws.
 			if(gh == GameMode.Easy) {ai = new PlayVSai();gamemode = CurGameMode.PvsAI;}
-			if(gh == GameMode.Normal) {ai = new PlayVSaiNprmal();gamemode = CurGameMode.PvsAI;}
+			if(gh == GameMode.Normal) {ai = new PlayVSaiNormal();gamemode = CurGameMode.PvsAI;}
 			if(gh == GameMode.Hard) {ai = new PlayVSaiHard();gamemode = CurGameMode.PvsAI;}
 			if(gh == GameMode.PvP9) {ai = new PlayPvP9();gamemode = CurGameMode.pvp;}
 			if(gh == GameMode.PvP16) {ai = new PlayPvP16();gamemode = CurGameMode.pvp;}

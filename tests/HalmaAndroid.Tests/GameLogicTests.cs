@@ -76,7 +76,7 @@ namespace HalmaAndroid.Tests
 
 		[Theory]
 		[InlineData(typeof(PlayVSai))]
-		[InlineData(typeof(PlayVSaiNprmal))]
+		[InlineData(typeof(PlayVSaiNormal))]
 		[InlineData(typeof(PlayVSaiHard))]
 		public void ComputerMakesItsOwnMoveAsBoardDecodesIt(System.Type level)
 		{
@@ -92,7 +92,7 @@ namespace HalmaAndroid.Tests
 
 		[Theory]
 		[InlineData(typeof(PlayVSai))]
-		[InlineData(typeof(PlayVSaiNprmal))]
+		[InlineData(typeof(PlayVSaiNormal))]
 		[InlineData(typeof(PlayVSaiHard))]
 		public void ComputerGameEndsWithAWinner(System.Type level)
 		{
