@@ -13,7 +13,7 @@ namespace halmavs2015
 		/// <summary>
 		/// The green highlight strip and the red highlight of the board.
 		/// </summary>
-		public static Texture2D ga;
+		public static Texture2D greenanimation;
 		public static Texture2D redhightlight;
 		public static SoundEffect tick;
 		public static SoundEffect tack;
@@ -66,7 +66,7 @@ namespace halmavs2015
 		public static Texture2D winform_bg;
 		public static Texture2D about_bg;
 		public static Texture2D boardframe;
-		public static Texture2D kl;
-		public static Texture2D kl2;
+		public static Texture2D whitecounter;
+		public static Texture2D blackcounter;
 	}
 }

@@ -16,11 +16,11 @@ namespace halmavs2015
 	public static class StoneSkinData
 	{
 		/// <summary>
-		/// Board frame and the kl/kl2 pair are applied last by SetSkin, after all menu and screen
+		/// Board frame and the two counter textures are applied last by SetSkin, after all menu and screen
 		/// art.
 		/// </summary>
 		public static Texture2D boardframe;
-        public static Texture2D kl, kl2;
+        public static Texture2D whitecounter, blackcounter;
 		public static Texture2D ms_bg;
 		/// <summary>
 		/// Each button has a normal texture and a _down texture, and both are copied together.
@@ -142,8 +142,8 @@ namespace halmavs2015
             // A field added to ContentData must also be assigned here and in WoodSkinData.
             // Otherwise it keeps whatever the previous theme set.
             ContentData.boardframe = boardframe;
-            ContentData.kl = kl;
-            ContentData.kl2 = kl2;
+            ContentData.whitecounter = whitecounter;
+            ContentData.blackcounter = blackcounter;
 		}
 	}
 }

@@ -133,7 +133,7 @@ namespace HalmaAndroid
             // once all the steps are done.
             LoadDataThread = new Thread(() =>
                                             {
-                                                ContentData.ga = Content.Load<Texture2D>(@"brd\greenanimation");
+                                                ContentData.greenanimation = Content.Load<Texture2D>(@"brd\greenanimation");
                                                 ContentData.redhightlight = Content.Load<Texture2D>(@"brd\redhightlight");
                                                 ContentData.tick = Content.Load<SoundEffect>(@"sounds\tick");
                                                 ContentData.tack = Content.Load<SoundEffect>(@"sounds\tack");
@@ -143,8 +143,8 @@ namespace HalmaAndroid
                                                 ContentData.blackwon2 = Content.Load<Texture2D>(@"bw\form\Win\blackwon2");
 
                                                 WoodSkinData.boardframe = Content.Load<Texture2D>(@"brd\woodskin\brd");
-                                                WoodSkinData.kl = Content.Load<Texture2D>(@"brd\woodskin\cw");
-                                                WoodSkinData.kl2 = Content.Load<Texture2D>(@"brd\woodskin\cb");
+                                                WoodSkinData.whitecounter = Content.Load<Texture2D>(@"brd\woodskin\cw");
+                                                WoodSkinData.blackcounter = Content.Load<Texture2D>(@"brd\woodskin\cb");
                                                 WoodSkinData.ms_bg = Content.Load<Texture2D>(@"woodskin\form\main\Form");
                                                 WoodSkinData.ms_button_pvp = Content.Load<Texture2D>(@"woodskin\form\main\buttonPlayerVsPlayer");
                                                 WoodSkinData.ms_button_pvp_down = Content.Load<Texture2D>(@"woodskin\form\main\buttonPlayerVsPlayerDown");
@@ -196,8 +196,8 @@ namespace HalmaAndroid
 
 
                                                 StoneSkinData.boardframe = Content.Load<Texture2D>(@"brd\stoneskin\brd");
-                                                StoneSkinData.kl = Content.Load<Texture2D>(@"brd\stoneskin\cw");
-                                                StoneSkinData.kl2 = Content.Load<Texture2D>(@"brd\stoneskin\cb");
+                                                StoneSkinData.whitecounter = Content.Load<Texture2D>(@"brd\stoneskin\cw");
+                                                StoneSkinData.blackcounter = Content.Load<Texture2D>(@"brd\stoneskin\cb");
                                                 StoneSkinData.ms_bg = Content.Load<Texture2D>(@"stoneskin\form\main\Form");
                                                 StoneSkinData.ms_button_pvp = Content.Load<Texture2D>(@"stoneskin\form\main\buttonPlayerVsPlayer");
                                                 StoneSkinData.ms_button_pvp_down = Content.Load<Texture2D>(@"stoneskin\form\main\buttonPlayerVsPlayerDown");
@@ -248,8 +248,8 @@ namespace HalmaAndroid
 
 
                                                 BWSkinData.boardframe = Content.Load<Texture2D>(@"brd\brd");
-                                                BWSkinData.kl = Content.Load<Texture2D>(@"brd\cw");
-                                                BWSkinData.kl2 = Content.Load<Texture2D>(@"brd\cb");
+                                                BWSkinData.whitecounter = Content.Load<Texture2D>(@"brd\cw");
+                                                BWSkinData.blackcounter = Content.Load<Texture2D>(@"brd\cb");
                                                 BWSkinData.ms_bg = Content.Load<Texture2D>(@"bw\form\Main\FormBlackWhite");
                                                 BWSkinData.ms_button_pvp = Content.Load<Texture2D>(@"bw\form\Main\buttonPlayerVsPlayer");
                                                 BWSkinData.ms_button_pvp_down = Content.Load<Texture2D>(@"bw\form\Main\buttonPlayerVsPlayerDown");

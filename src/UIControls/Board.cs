@@ -110,7 +110,7 @@ namespace halmavs2015.UIControls
 			CurrentGameMode = gh;
 
 
-			GreenHighlightAnimation = new AnimatedSprite(ContentData.ga,100);
+			GreenHighlightAnimation = new AnimatedSprite(ContentData.greenanimation,100);
 		}
 		/// <summary>
 		/// Rebuilds every drawable counter from the core's current lists. Logic positions are
@@ -120,13 +120,13 @@ namespace halmavs2015.UIControls
 			dcl.Clear ();
 			foreach (Counter c in ai.LightCounters) {
 				Rectangle kreugone = new Rectangle((int)((c.PositionOnBoard.X - 1) * klr.Width + r.X),(int)(c.PositionOnBoard.Y - 1) * klr.Height + r.Y,klr.Width,klr.Height);
-				DrawableCounter dkreugone = new DrawableCounter(kreugone,ContentData.kl,c.PositionOnBoard,true);
+				DrawableCounter dkreugone = new DrawableCounter(kreugone,ContentData.whitecounter,c.PositionOnBoard,true);
 				if(dcl != null)
 				dcl.Add(dkreugone);
 			}
 			foreach (Counter c in ai.DarkCounters) {
 				Rectangle kreugotr = new Rectangle((int)((c.PositionOnBoard.X - 1) * klr.Width) + r.X,(int)(c.PositionOnBoard.Y - 1) * klr.Height + r.Y,klr.Width,klr.Height);
-				DrawableCounter dkreugotr = new DrawableCounter(kreugotr,ContentData.kl2,c.PositionOnBoard,false);
+				DrawableCounter dkreugotr = new DrawableCounter(kreugotr,ContentData.blackcounter,c.PositionOnBoard,false);
 				if(dcl != null)
 				dcl.Add(dkreugotr);
 			}
@@ -605,11 +605,11 @@ namespace halmavs2015.UIControls
 					// counter that moved was dark.
 					if(whomove == WhoMove.White)
 					{
-					sb.Draw(ContentData.kl2,animrect,Color.White);
+					sb.Draw(ContentData.blackcounter,animrect,Color.White);
 					}
 					else
 					{
-							sb.Draw(ContentData.kl,animrect,Color.White);
+							sb.Draw(ContentData.whitecounter,animrect,Color.White);
 					}
 				}
 				sb.End();

@@ -135,7 +135,7 @@ namespace HalmaAndroid.Tests
 			Assert.Equal("FormGame", ActiveName);
 			Assert.NotSame(before, FormGame.brd);
 			Assert.Equal(second, Position());
-			Assert.Same(WoodSkinData.kl, ContentData.kl);
+			Assert.Same(WoodSkinData.whitecounter, ContentData.whitecounter);
 
 			Click(70, 70);
 			Assert.Equal("MainScreen", ActiveName);
@@ -241,7 +241,7 @@ namespace HalmaAndroid.Tests
 			Assert.Equal("MainScreen", ActiveName);
 			StoneSkinData.SetSkin();
 			typeof(Game1).GetMethod("SetSkin", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(Running, null);
-			Assert.Same(WoodSkinData.kl, ContentData.kl);
+			Assert.Same(WoodSkinData.whitecounter, ContentData.whitecounter);
 		}
 	}
 }
