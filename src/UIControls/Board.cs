@@ -26,7 +26,7 @@ namespace halmavs2015.UIControls
 		Vector2 CounterSize;
 		Rectangle klr;
 		List<DrawableCounter> dcl;
-		List<sq> sql;
+		List<Square> squares;
 		public bool HighLightPossibleMoves{ get; set;}
 		bool IsCounterSelected;
 		bool IsAnimating = false;
@@ -136,13 +136,13 @@ namespace halmavs2015.UIControls
 		/// positions are 1-based, which is why the code adds or subtracts 1 between them.
 		/// </summary>
 		void genfield(){
-			sql = new List<sq> ();
+			squares = new List<Square> ();
 			klr = new Rectangle (0,0,r.Width/8, r.Height/8);
 			for (int i = 0; i < 8; i++) {
 				for (int k = 0; k < 8; k++) {
 					Rectangle pos = new Rectangle (i * klr.Width + r.X,k * klr.Height + r.Y,klr.Width,klr.Height);
-					sq s = new sq (pos,ContentData.boardframe, new Vector2((float)i,(float)k));
-					sql.Add (s);
+					Square s = new Square (pos,ContentData.boardframe, new Vector2((float)i,(float)k));
+					squares.Add (s);
 				}
 			}
 		}
@@ -284,10 +284,10 @@ namespace halmavs2015.UIControls
 				}
 				else{
 				Rectangle r = new Rectangle (InputManager.MousePosition.X, InputManager.MousePosition.Y, 1, 1);
-				for (int i = 0; i < sql.Count; i ++) {
-					sq lul = sql [i];
+				for (int i = 0; i < squares.Count; i ++) {
+					Square lul = squares [i];
 					if (lul.pos.Intersects (r)) {
-						if (ai.possibleCourses.Contains (sql [i].PosOnBoard + new Vector2 (1, 1))) {
+						if (ai.possibleCourses.Contains (squares [i].PosOnBoard + new Vector2 (1, 1))) {
 							if(OnPreMove != null)
 							{
 								OnPreMove.Invoke();
@@ -295,9 +295,9 @@ namespace halmavs2015.UIControls
 							// The path has to be found before GoWhite runs, while the moving
 							// counter still stands on its origin in the core.
 							pathforanimate = new PathFinder ();
-							pathforanimate.find(ai.possibleCourses,ai.Getallcounters(),SelectedCounter,new Vector2(sql[i].PosOnBoard.X + 1,sql[i].PosOnBoard.Y + 1));
+							pathforanimate.find(ai.possibleCourses,ai.Getallcounters(),SelectedCounter,new Vector2(squares[i].PosOnBoard.X + 1,squares[i].PosOnBoard.Y + 1));
 							fromcounter = SelectedCounter;
-							tocounter = new Vector2(sql[i].PosOnBoard.X +1,sql[i].PosOnBoard.Y +1);
+							tocounter = new Vector2(squares[i].PosOnBoard.X +1,squares[i].PosOnBoard.Y +1);
 							whomove = WhoMove.Black;
 							ai.GoWhite(fromcounter,tocounter);
 							// The counters are rebuilt after the move, so the moved counter
@@ -362,18 +362,18 @@ namespace halmavs2015.UIControls
 				}
 				else{
 				Rectangle r = new Rectangle (InputManager.MousePosition.X, InputManager.MousePosition.Y, 1, 1);
-				for (int i = 0; i < sql.Count; i ++) {
-					sq lul = sql [i];
+				for (int i = 0; i < squares.Count; i ++) {
+					Square lul = squares [i];
 					if (lul.pos.Intersects (r)) {
-						if (ai.possibleCourses.Contains (sql [i].PosOnBoard + new Vector2 (1, 1))) {
+						if (ai.possibleCourses.Contains (squares [i].PosOnBoard + new Vector2 (1, 1))) {
 							if(OnPreMove != null)
 							{
 								OnPreMove.Invoke();
 							}
 							pathforanimate = new PathFinder ();
-							pathforanimate.find(ai.possibleCourses,ai.Getallcounters(),SelectedCounter,new Vector2(sql[i].PosOnBoard.X + 1,sql[i].PosOnBoard.Y + 1));
+							pathforanimate.find(ai.possibleCourses,ai.Getallcounters(),SelectedCounter,new Vector2(squares[i].PosOnBoard.X + 1,squares[i].PosOnBoard.Y + 1));
 							fromcounter = SelectedCounter;
-							tocounter = new Vector2(sql[i].PosOnBoard.X +1,sql[i].PosOnBoard.Y +1);
+							tocounter = new Vector2(squares[i].PosOnBoard.X +1,squares[i].PosOnBoard.Y +1);
 							whomove = WhoMove.White;
 							ai.GoBlack(fromcounter,tocounter);
 							generate_dcl ();
@@ -491,18 +491,18 @@ namespace halmavs2015.UIControls
 				}
 				else{
 				Rectangle r = new Rectangle (InputManager.MousePosition.X, InputManager.MousePosition.Y, 1, 1);
-				for (int i = 0; i < sql.Count; i ++) {
-					sq lul = sql [i];
+				for (int i = 0; i < squares.Count; i ++) {
+					Square lul = squares [i];
 					if (lul.pos.Intersects (r)) {
-						if (ai.possibleCourses.Contains (sql [i].PosOnBoard + new Vector2 (1, 1))) {
+						if (ai.possibleCourses.Contains (squares [i].PosOnBoard + new Vector2 (1, 1))) {
 							if(OnPreMove != null)
 							{
 								OnPreMove.Invoke();
 							}
 							pathforanimate = new PathFinder ();
-							pathforanimate.find(ai.possibleCourses,ai.Getallcounters(),SelectedCounter,new Vector2(sql[i].PosOnBoard.X + 1,sql[i].PosOnBoard.Y + 1));
+							pathforanimate.find(ai.possibleCourses,ai.Getallcounters(),SelectedCounter,new Vector2(squares[i].PosOnBoard.X + 1,squares[i].PosOnBoard.Y + 1));
 							fromcounter = SelectedCounter;
-							tocounter = new Vector2(sql[i].PosOnBoard.X +1,sql[i].PosOnBoard.Y +1);
+							tocounter = new Vector2(squares[i].PosOnBoard.X +1,squares[i].PosOnBoard.Y +1);
 							whomove = WhoMove.Black;
 							ai.GoWhite(fromcounter,tocounter);
 							generate_dcl ();
@@ -566,7 +566,7 @@ namespace halmavs2015.UIControls
 				sb.Begin ();
 				sb.Draw (ContentData.boardframe, r, Color.White);
 				if (whowin == WhoWin.none) {
-					foreach (sq S in sql) {
+					foreach (Square S in squares) {
 						if (HighLightPossibleMoves && wekettest.Count > 0) {
 							foreach (Vector2 V in wekettest) {
 								if (S.PosOnBoard == new Vector2 (V.X - 1, V.Y - 1)) {

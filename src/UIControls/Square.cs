@@ -14,7 +14,7 @@ namespace halmavs2015.UIControls
 	/// A value type like DrawableCounter, so edits to a copy do not reach the stored element. It
 	/// has default internal access.
 	/// </summary>
-	struct sq
+	struct Square
 	{
 		public Rectangle pos;
 		public Texture2D texture;
@@ -24,7 +24,7 @@ namespace halmavs2015.UIControls
         /// The parameter has the same name as the field, so the assignment below needs "this." to
         /// reach the field.
         /// </summary>
-        public sq(Rectangle r, Texture2D t, Vector2 PosOnBoard)
+        public Square(Rectangle r, Texture2D t, Vector2 PosOnBoard)
         {
             pos = r;
             this.PosOnBoard = PosOnBoard;
