@@ -387,7 +387,7 @@ namespace HalmaAndroid
                     0,
                     0,
                     (int)(realscreenheight * 480.0 / 800.0),
-                    (int)(realscreenheight)
+                    realscreenheight
                     );
             // Input scale is virtual pixels per device pixel. With the 800x480 preference it is
             // 800 / 480, about 1.667, so a touch 30 pixels down maps to 50 virtual pixels.
@@ -400,7 +400,7 @@ namespace HalmaAndroid
                     (
                         0,
                         0,
-                        (int)realscreenwidth,
+                        realscreenwidth,
                         (int)(realscreenwidth * 800.0 / 480.0)
 
                         );

@@ -141,7 +141,7 @@ namespace halmavs2015.UIControls
 			for (int i = 0; i < 8; i++) {
 				for (int k = 0; k < 8; k++) {
 					Rectangle pos = new Rectangle (i * klr.Width + r.X,k * klr.Height + r.Y,klr.Width,klr.Height);
-					Square s = new Square (pos,ContentData.boardframe, new Vector2((float)i,(float)k));
+					Square s = new Square (pos,ContentData.boardframe, new Vector2(i, k));
 					squares.Add (s);
 				}
 			}

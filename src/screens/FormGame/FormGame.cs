@@ -72,7 +72,7 @@ namespace halmavs2015.screens.FormGame
 			// The full-screen ad appears only when undo is pressed while more than one redo entry
 			// is already queued.
 			if (SavedMovesList.RedoMoveslist.Count>1)
-				Com.Appodeal.Ads.Appodeal.Show((Android.App.Activity)Microsoft.Xna.Framework.Game.Activity, 1);
+				Com.Appodeal.Ads.Appodeal.Show(Microsoft.Xna.Framework.Game.Activity, 1);
 			MemoryStream m = SavedMovesList.GetUndo();
 			SaverLoader sl = new SaverLoader();
 			List<Counter> white, black; UIControls.GameMode gm; UIControls.WhoMove whoMove;
@@ -156,7 +156,7 @@ namespace halmavs2015.screens.FormGame
 			// The ad is shown only when a game has just been started from a difficulty screen, not
 			// when returning from settings or the menu.
 			if (ScreenManager.GetPreviousScreenName() == "FormDifficultyPvP" || ScreenManager.GetPreviousScreenName() == "FormDifficultyPvE")
-				Com.Appodeal.Ads.Appodeal.Show((Android.App.Activity)Microsoft.Xna.Framework.Game.Activity, 1);
+				Com.Appodeal.Ads.Appodeal.Show(Microsoft.Xna.Framework.Game.Activity, 1);
 
 			// Coming back from settings, the board is rebuilt from a snapshot of itself so that it
 			// picks up the new skin. The highlight flag is not part of the snapshot, so it is
