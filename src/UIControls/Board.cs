@@ -252,9 +252,8 @@ namespace halmavs2015.UIControls
 			if (IsCounterSelected == false) {
 				for (int i = 0; i < dcl.Count; i++) {
 					if (dcl [i].IsWhite) {
-						Rectangle r = new Rectangle (InputManager.MousePosition.X, InputManager.MousePosition.Y, 1, 1);
-						DrawableCounter ccc = dcl [i];
-						if (ccc.pos.Intersects (r)) {	
+						Rectangle mouserect = new Rectangle (InputManager.MousePosition.X, InputManager.MousePosition.Y, 1, 1);
+						if (dcl [i].pos.Intersects (mouserect)) {	
 							SelectedCounter = dcl [i].PosOnBoard;
 							ai.clickedCounter = new CLF_win_4test.GameLogic.Counter (dcl [i].PosOnBoard + new Vector2 (1, 1));
 							ai.GetPossibleMoveList (SelectedCounter);
@@ -268,11 +267,10 @@ namespace halmavs2015.UIControls
 			else {
 				if(IsCounterClicked(InputManager.MousePosition))
 				{
-					Rectangle r = new Rectangle (InputManager.MousePosition.X, InputManager.MousePosition.Y, 1, 1);
+					Rectangle mouserect = new Rectangle (InputManager.MousePosition.X, InputManager.MousePosition.Y, 1, 1);
 					for (int i = 0; i < dcl.Count; i++) {
 					if (dcl [i].IsWhite) {
-						DrawableCounter ccc = dcl [i];
-						if (ccc.pos.Intersects (r)) {	
+						if (dcl [i].pos.Intersects (mouserect)) {	
 							SelectedCounter = dcl [i].PosOnBoard;
 							ai.clickedCounter = new CLF_win_4test.GameLogic.Counter (dcl [i].PosOnBoard + new Vector2 (1, 1));
 							ai.GetPossibleMoveList (SelectedCounter);
@@ -283,10 +281,9 @@ namespace halmavs2015.UIControls
 				}
 				}
 				else{
-				Rectangle r = new Rectangle (InputManager.MousePosition.X, InputManager.MousePosition.Y, 1, 1);
+				Rectangle mouserect = new Rectangle (InputManager.MousePosition.X, InputManager.MousePosition.Y, 1, 1);
 				for (int i = 0; i < squares.Count; i ++) {
-					Square lul = squares [i];
-					if (lul.pos.Intersects (r)) {
+					if (squares [i].pos.Intersects (mouserect)) {
 						if (ai.possibleCourses.Contains (squares [i].PosOnBoard + new Vector2 (1, 1))) {
 							if(OnPreMove != null)
 							{
@@ -330,9 +327,8 @@ namespace halmavs2015.UIControls
 			if (IsCounterSelected == false) {
 				for (int i = 0; i < dcl.Count; i++) {
 					if (!dcl [i].IsWhite) {
-						Rectangle r = new Rectangle (InputManager.MousePosition.X, InputManager.MousePosition.Y, 1, 1);
-						DrawableCounter ccc = dcl [i];
-						if (ccc.pos.Intersects (r)) {	
+						Rectangle mouserect = new Rectangle (InputManager.MousePosition.X, InputManager.MousePosition.Y, 1, 1);
+						if (dcl [i].pos.Intersects (mouserect)) {	
 							SelectedCounter = dcl [i].PosOnBoard;
 							ai.clickedCounter = new CLF_win_4test.GameLogic.Counter (dcl [i].PosOnBoard + new Vector2 (1, 1));
 							ai.GetPossibleMoveList (SelectedCounter);
@@ -346,11 +342,10 @@ namespace halmavs2015.UIControls
 			else {
 				if(IsCounterClicked(InputManager.MousePosition))
 				{
-					Rectangle r = new Rectangle (InputManager.MousePosition.X, InputManager.MousePosition.Y, 1, 1);
+					Rectangle mouserect = new Rectangle (InputManager.MousePosition.X, InputManager.MousePosition.Y, 1, 1);
 					for (int i = 0; i < dcl.Count; i++) {
 					if (!dcl [i].IsWhite) {
-						DrawableCounter ccc = dcl [i];
-						if (ccc.pos.Intersects (r)) {	
+						if (dcl [i].pos.Intersects (mouserect)) {	
 							SelectedCounter = dcl [i].PosOnBoard;
 							ai.clickedCounter = new CLF_win_4test.GameLogic.Counter (dcl [i].PosOnBoard + new Vector2 (1, 1));
 							ai.GetPossibleMoveList (SelectedCounter);
@@ -361,10 +356,9 @@ namespace halmavs2015.UIControls
 				}
 				}
 				else{
-				Rectangle r = new Rectangle (InputManager.MousePosition.X, InputManager.MousePosition.Y, 1, 1);
+				Rectangle mouserect = new Rectangle (InputManager.MousePosition.X, InputManager.MousePosition.Y, 1, 1);
 				for (int i = 0; i < squares.Count; i ++) {
-					Square lul = squares [i];
-					if (lul.pos.Intersects (r)) {
+					if (squares [i].pos.Intersects (mouserect)) {
 						if (ai.possibleCourses.Contains (squares [i].PosOnBoard + new Vector2 (1, 1))) {
 							if(OnPreMove != null)
 							{
@@ -459,9 +453,8 @@ namespace halmavs2015.UIControls
 			if (IsCounterSelected == false) {
 				for (int i = 0; i < dcl.Count; i++) {
 					if (dcl [i].IsWhite) {
-						Rectangle r = new Rectangle (InputManager.MousePosition.X, InputManager.MousePosition.Y, 1, 1);
-						DrawableCounter ccc = dcl [i];
-						if (ccc.pos.Intersects (r)) {	
+						Rectangle mouserect = new Rectangle (InputManager.MousePosition.X, InputManager.MousePosition.Y, 1, 1);
+						if (dcl [i].pos.Intersects (mouserect)) {	
 							SelectedCounter = dcl [i].PosOnBoard;
 							ai.clickedCounter = new CLF_win_4test.GameLogic.Counter (dcl [i].PosOnBoard + new Vector2 (1, 1));
 							ai.GetPossibleMoveList (SelectedCounter);
@@ -475,11 +468,10 @@ namespace halmavs2015.UIControls
 			else {
 				if(IsCounterClicked(InputManager.MousePosition))
 				{
-					Rectangle r = new Rectangle (InputManager.MousePosition.X, InputManager.MousePosition.Y, 1, 1);
+					Rectangle mouserect = new Rectangle (InputManager.MousePosition.X, InputManager.MousePosition.Y, 1, 1);
 					for (int i = 0; i < dcl.Count; i++) {
 					if (dcl [i].IsWhite) {
-						DrawableCounter ccc = dcl [i];
-						if (ccc.pos.Intersects (r)) {	
+						if (dcl [i].pos.Intersects (mouserect)) {	
 							SelectedCounter = dcl [i].PosOnBoard;
 							ai.clickedCounter = new CLF_win_4test.GameLogic.Counter (dcl [i].PosOnBoard + new Vector2 (1, 1));
 							ai.GetPossibleMoveList (SelectedCounter);
@@ -490,10 +482,9 @@ namespace halmavs2015.UIControls
 				}
 				}
 				else{
-				Rectangle r = new Rectangle (InputManager.MousePosition.X, InputManager.MousePosition.Y, 1, 1);
+				Rectangle mouserect = new Rectangle (InputManager.MousePosition.X, InputManager.MousePosition.Y, 1, 1);
 				for (int i = 0; i < squares.Count; i ++) {
-					Square lul = squares [i];
-					if (lul.pos.Intersects (r)) {
+					if (squares [i].pos.Intersects (mouserect)) {
 						if (ai.possibleCourses.Contains (squares [i].PosOnBoard + new Vector2 (1, 1))) {
 							if(OnPreMove != null)
 							{
@@ -527,8 +518,7 @@ namespace halmavs2015.UIControls
 		{
 			for (int i = 0; i < dcl.Count; i++) {
 				Rectangle mouserect = new Rectangle (current_mouse.X, current_mouse.Y, 1, 1);
-				DrawableCounter ccc = dcl [i];
-				if (ccc.pos.Intersects (mouserect)) {
+				if (dcl [i].pos.Intersects (mouserect)) {
 					return true;
 				}
 			}
