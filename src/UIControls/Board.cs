@@ -119,16 +119,16 @@ namespace halmavs2015.UIControls
 		void generate_dcl(){
 			dcl.Clear ();
 			foreach (Counter c in ai.LightCounters) {
-				Rectangle kreugone = new Rectangle((int)((c.PositionOnBoard.X - 1) * klr.Width + r.X),(int)(c.PositionOnBoard.Y - 1) * klr.Height + r.Y,klr.Width,klr.Height);
-				DrawableCounter dkreugone = new DrawableCounter(kreugone,ContentData.whitecounter,c.PositionOnBoard,true);
+				Rectangle lightRect = new Rectangle((int)((c.PositionOnBoard.X - 1) * klr.Width + r.X),(int)(c.PositionOnBoard.Y - 1) * klr.Height + r.Y,klr.Width,klr.Height);
+				DrawableCounter lightCounter = new DrawableCounter(lightRect,ContentData.whitecounter,c.PositionOnBoard,true);
 				if(dcl != null)
-				dcl.Add(dkreugone);
+				dcl.Add(lightCounter);
 			}
 			foreach (Counter c in ai.DarkCounters) {
-				Rectangle kreugotr = new Rectangle((int)((c.PositionOnBoard.X - 1) * klr.Width) + r.X,(int)(c.PositionOnBoard.Y - 1) * klr.Height + r.Y,klr.Width,klr.Height);
-				DrawableCounter dkreugotr = new DrawableCounter(kreugotr,ContentData.blackcounter,c.PositionOnBoard,false);
+				Rectangle darkRect = new Rectangle((int)((c.PositionOnBoard.X - 1) * klr.Width) + r.X,(int)(c.PositionOnBoard.Y - 1) * klr.Height + r.Y,klr.Width,klr.Height);
+				DrawableCounter darkCounter = new DrawableCounter(darkRect,ContentData.blackcounter,c.PositionOnBoard,false);
 				if(dcl != null)
-				dcl.Add(dkreugotr);
+				dcl.Add(darkCounter);
 			}
 		}
 		/// <summary>
@@ -552,13 +552,12 @@ namespace halmavs2015.UIControls
 		public void Draw(GameTime gameTime,SpriteBatch sb)
 		{
 			if (IsActive) {
-				List<Vector2> wekettest = ai.possibleCourses;
 				sb.Begin ();
 				sb.Draw (ContentData.boardframe, r, Color.White);
 				if (whowin == WhoWin.none) {
 					foreach (Square S in squares) {
-						if (HighLightPossibleMoves && wekettest.Count > 0) {
-							foreach (Vector2 V in wekettest) {
+						if (HighLightPossibleMoves && ai.possibleCourses.Count > 0) {
+							foreach (Vector2 V in ai.possibleCourses) {
 								if (S.PosOnBoard == new Vector2 (V.X - 1, V.Y - 1)) {
 									GreenHighlightAnimation.Draw (sb, S.pos);
 								}
