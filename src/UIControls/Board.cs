@@ -24,7 +24,7 @@ namespace halmavs2015.UIControls
 		CurGameMode gamemode = CurGameMode.PvsAI;
 		Rectangle r;
 		Vector2 CounterSize;
-		Rectangle klr;
+		Rectangle cellrect;
 		List<DrawableCounter> dcl;
 		List<Square> squares;
 		public bool HighLightPossibleMoves{ get; set;}
@@ -55,10 +55,10 @@ namespace halmavs2015.UIControls
 		/// the selection, a running hop and the win state, so that no state from the previous
 		/// position carries over into the loaded one.
 		/// </summary>
-		public void load(List<Counter> lightCounters, List<Counter> darkCounters, WhoMove wm)
+		public void load(List<Counter> lightcounters, List<Counter> darkcounters, WhoMove wm)
 		{
 			if (ai!=null) {
-				ai.load (lightCounters,darkCounters);
+				ai.load (lightcounters,darkcounters);
 				ai.possibleCourses.Clear ();
 				whomove = wm;
 				whowin = ai.whowin;
@@ -93,7 +93,7 @@ namespace halmavs2015.UIControls
 			r = rect;
 			CounterSize.X = r.Width / 8;
 			CounterSize.Y = r.Height /8;
-			klr = new Rectangle (0,0,r.Width/8, r.Height/8);
+			cellrect = new Rectangle (0,0,r.Width/8, r.Height/8);
 			// Any GameMode not listed here leaves ai null, and the call to reset below then
 			// throws.
 			if(gh == GameMode.Easy) {ai = new PlayVSai();gamemode = CurGameMode.PvsAI;}
@@ -119,16 +119,16 @@ namespace halmavs2015.UIControls
 		void generate_dcl(){
 			dcl.Clear ();
 			foreach (Counter c in ai.LightCounters) {
-				Rectangle lightRect = new Rectangle((int)((c.PositionOnBoard.X - 1) * klr.Width + r.X),(int)(c.PositionOnBoard.Y - 1) * klr.Height + r.Y,klr.Width,klr.Height);
-				DrawableCounter lightCounter = new DrawableCounter(lightRect,ContentData.whitecounter,c.PositionOnBoard,true);
+				Rectangle lightrect = new Rectangle((int)((c.PositionOnBoard.X - 1) * cellrect.Width + r.X),(int)(c.PositionOnBoard.Y - 1) * cellrect.Height + r.Y,cellrect.Width,cellrect.Height);
+				DrawableCounter lightcounter = new DrawableCounter(lightrect,ContentData.whitecounter,c.PositionOnBoard,true);
 				if(dcl != null)
-				dcl.Add(lightCounter);
+				dcl.Add(lightcounter);
 			}
 			foreach (Counter c in ai.DarkCounters) {
-				Rectangle darkRect = new Rectangle((int)((c.PositionOnBoard.X - 1) * klr.Width) + r.X,(int)(c.PositionOnBoard.Y - 1) * klr.Height + r.Y,klr.Width,klr.Height);
-				DrawableCounter darkCounter = new DrawableCounter(darkRect,ContentData.blackcounter,c.PositionOnBoard,false);
+				Rectangle darkrect = new Rectangle((int)((c.PositionOnBoard.X - 1) * cellrect.Width) + r.X,(int)(c.PositionOnBoard.Y - 1) * cellrect.Height + r.Y,cellrect.Width,cellrect.Height);
+				DrawableCounter darkcounter = new DrawableCounter(darkrect,ContentData.blackcounter,c.PositionOnBoard,false);
 				if(dcl != null)
-				dcl.Add(darkCounter);
+				dcl.Add(darkcounter);
 			}
 		}
 		/// <summary>
@@ -137,10 +137,10 @@ namespace halmavs2015.UIControls
 		/// </summary>
 		void genfield(){
 			squares = new List<Square> ();
-			klr = new Rectangle (0,0,r.Width/8, r.Height/8);
+			cellrect = new Rectangle (0,0,r.Width/8, r.Height/8);
 			for (int i = 0; i < 8; i++) {
 				for (int k = 0; k < 8; k++) {
-					Rectangle pos = new Rectangle (i * klr.Width + r.X,k * klr.Height + r.Y,klr.Width,klr.Height);
+					Rectangle pos = new Rectangle (i * cellrect.Width + r.X,k * cellrect.Height + r.Y,cellrect.Width,cellrect.Height);
 					Square s = new Square (pos,ContentData.boardframe, new Vector2(i, k));
 					squares.Add (s);
 				}
