@@ -84,7 +84,7 @@ namespace halmavs2015.UIControls
 		/// Each cell is a fraction of the rectangle, found by integer division by 8. For example, a
 		/// 500 px wide board gives 62 px cells, and the 4 px left over on the right stay empty.
 		/// </summary>
-		public Board(Rectangle rect, GameMode gh){
+		public Board(Rectangle rect, GameMode mode){
 
 			HighLightPossibleMoves = true;
 
@@ -96,18 +96,18 @@ namespace halmavs2015.UIControls
 			cellrect = new Rectangle (0,0,r.Width/8, r.Height/8);
 			// Any GameMode not listed here leaves ai null, and the call to reset below then
 			// throws.
-			if(gh == GameMode.Easy) {ai = new PlayVSai();gamemode = CurGameMode.PvsAI;}
-			if(gh == GameMode.Normal) {ai = new PlayVSaiNormal();gamemode = CurGameMode.PvsAI;}
-			if(gh == GameMode.Hard) {ai = new PlayVSaiHard();gamemode = CurGameMode.PvsAI;}
-			if(gh == GameMode.PvP9) {ai = new PlayPvP9();gamemode = CurGameMode.pvp;}
-			if(gh == GameMode.PvP16) {ai = new PlayPvP16();gamemode = CurGameMode.pvp;}
+			if(mode == GameMode.Easy) {ai = new PlayVSai();gamemode = CurGameMode.PvsAI;}
+			if(mode == GameMode.Normal) {ai = new PlayVSaiNormal();gamemode = CurGameMode.PvsAI;}
+			if(mode == GameMode.Hard) {ai = new PlayVSaiHard();gamemode = CurGameMode.PvsAI;}
+			if(mode == GameMode.PvP9) {ai = new PlayPvP9();gamemode = CurGameMode.pvp;}
+			if(mode == GameMode.PvP16) {ai = new PlayPvP16();gamemode = CurGameMode.pvp;}
 
 			ai.reset ();
 			genfield ();
 			generate_dcl ();
 
-			gamemode4save = gh;
-			CurrentGameMode = gh;
+			gamemode4save = mode;
+			CurrentGameMode = mode;
 
 
 			GreenHighlightAnimation = new AnimatedSprite(ContentData.greenanimation,100);
