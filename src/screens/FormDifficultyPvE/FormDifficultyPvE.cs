@@ -104,17 +104,17 @@ namespace halmavs2015.screens.FormDifficultyPvE
 			MemoryStream ms = FileSystemUtils.load("pve.sav");
 
 			SaverLoader sl = new SaverLoader();
-			List<Counter> white, black; UIControls.GameMode gm; UIControls.WhoMove whoMove;
+			List<Counter> white, black; UIControls.GameMode gameMode; UIControls.WhoMove whoMove;
 			// If the save cannot be read, FormGame still opens, showing whichever board it held
 			// before.
-			if (sl.Load(ms, out white, out black, out gm, out whoMove))
+			if (sl.Load(ms, out white, out black, out gameMode, out whoMove))
 			{
 				// The saved pieces are loaded before the board goes through the brd setter, so the
 				// first undo entry is the resumed position.
 				UIControls.Board board = new UIControls.Board(new Rectangle(
 					(width - 480) / 2,
 					(height - 480) / 2,
-					480, 480), gm);
+					480, 480), gameMode);
 				board.load(white, black, whoMove);
 				// pve.hl holds the one bool that FormGame writes when it leaves a game.
 				if (FileSystemUtils.IsFileExist("pve.hl"))

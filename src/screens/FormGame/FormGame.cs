@@ -75,9 +75,9 @@ namespace halmavs2015.screens.FormGame
 				Com.Appodeal.Ads.Appodeal.Show(Microsoft.Xna.Framework.Game.Activity, 1);
 			MemoryStream m = SavedMovesList.GetUndo();
 			SaverLoader sl = new SaverLoader();
-			List<Counter> white, black; UIControls.GameMode gm; UIControls.WhoMove whoMove;
+			List<Counter> white, black; UIControls.GameMode gameMode; UIControls.WhoMove whoMove;
 			// A snapshot that fails to load is ignored, and the board stays as it was.
-			if (sl.Load(m, out white, out black, out gm, out whoMove))
+			if (sl.Load(m, out white, out black, out gameMode, out whoMove))
 			{
 				_brd.load(white, black, whoMove);
 			}
@@ -88,8 +88,8 @@ namespace halmavs2015.screens.FormGame
 			if (!SavedMovesList.CanRedo) return;
 			MemoryStream m = SavedMovesList.GetRedo();
 			SaverLoader sl = new SaverLoader();
-			List<Counter> white, black; UIControls.GameMode gm; UIControls.WhoMove whoMove;
-			if (sl.Load(m, out white, out black, out gm, out whoMove))
+			List<Counter> white, black; UIControls.GameMode gameMode; UIControls.WhoMove whoMove;
+			if (sl.Load(m, out white, out black, out gameMode, out whoMove))
 			{
 				_brd.load(white, black, whoMove);
 			}
