@@ -104,9 +104,9 @@ namespace HalmaAndroid
             // ResetViewport must run before the first Draw, because Draw scales rt into
             // virtualscreen, and it must run before any input is read.
             ResetViewport();
-            // This 480x800 target is the virtual screen every screen draws into. Its size must
-            // match Commons.ScreenSize and the 480/800 constants in ResetViewport.
-            rt = new RenderTarget2D(graphics.GraphicsDevice, 480, 800, false, SurfaceFormat.Color, DepthFormat.None, 0, RenderTargetUsage.PlatformContents);
+            // This 480x800 target is the virtual screen every screen draws into. Its size is
+            // Commons.ScreenSize, and the 480/800 constants in ResetViewport must match it.
+            rt = new RenderTarget2D(graphics.GraphicsDevice, Commons.ScreenSize.Width, Commons.ScreenSize.Height, false, SurfaceFormat.Color, DepthFormat.None, 0, RenderTargetUsage.PlatformContents);
             // The loading animation is loaded synchronously, before the thread starts, because it
             // is drawn while everything else loads.
             ContentData.LoadingData_Tex =
